@@ -1,0 +1,261 @@
+using UnityEngine;
+using System.Collections;
+using cn.sharesdk.unity3d;
+
+/// <summary>
+/// Configures ShareSDK platforms on Start, shares the last screenshot, and keeps a stored count of
+/// successful shares that gates the hidden character.
+/// </summary>
+public class ShareSDKHelper : MonoBehaviour {
+    public const string ShareSuccessCountKey = "ShareSuccessCount";
+    /// <summary>
+    /// Static, so it outlives this component. It reads 0 until Start loads the stored value, and
+    /// only ShareResultHandler raises it.
+    /// </summary>
+    public static int ShareSuccessCount { get; private set; }
+    /// <summary>
+    /// Shares needed to unlock: with a count of 9 EnableShenmiren is false, and with 10 it is true.
+    /// </summary>
+    public const int EnableShenmiRenShareCount=10;
+
+    public static ShareSDKHelper Instance;
+
+    public UIButton ShareButton;
+
+    private void Awake()
+    {
+        // Set in Awake so other scripts can use Instance from their own Start. If several
+        // instances exist, the last one to wake wins.
+        Instance = this;
+    }
+
+	void Start ()
+    {
+        // Restores the count saved by earlier sessions. A missing key starts it at 0.
+        ShareSuccessCount = PlayerPrefs.HasKey(ShareSuccessCountKey) ? PlayerPrefs.GetInt(ShareSuccessCountKey) : 0;
+
+        // The SDK reports results to the scene object with this exact name, so that object must
+        // keep the name.
+        ShareSDK.setCallbackObjectName("ShareSDK");
+        // The SDK is opened before any platform is configured below.
+        ShareSDK.open("api20");
+
+        Hashtable SinaWeiBoConf = new Hashtable ();
+		SinaWeiBoConf.Add ("app_key", "YOUR_SINA_WEIBO_APP_KEY");
+		SinaWeiBoConf.Add ("app_secret", "YOUR_SINA_WEIBO_APP_SECRET");
+		SinaWeiBoConf.Add ("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.SinaWeibo, SinaWeiBoConf);
+
+		Hashtable TencentWeiBoConf = new Hashtable ();
+		TencentWeiBoConf.Add ("app_key", "YOUR_TENCENT_WEIBO_APP_KEY");
+		TencentWeiBoConf.Add ("app_secret", "YOUR_TENCENT_WEIBO_APP_SECRET");
+		TencentWeiBoConf.Add ("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.TencentWeibo, TencentWeiBoConf);
+
+		// SMS needs no keys, so it is registered with a null table. Mail, Print and Copy below are
+		// handled the same way.
+		ShareSDK.setPlatformConfig (PlatformType.SMS, null);
+
+		Hashtable TencentQQConf = new Hashtable ();
+		TencentQQConf.Add ("app_id", "YOUR_QZONE_APP_ID");
+		TencentQQConf.Add ("app_key", "YOUR_QZONE_APP_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.QZone, TencentQQConf);
+
+		Hashtable WeChatConnectionConf = new Hashtable ();
+		WeChatConnectionConf.Add ("app_id", "YOUR_WECHAT_APP_ID");
+        // One table with a single app id serves all three WeChat targets: session, timeline and
+        // favorites.
+        ShareSDK.setPlatformConfig(PlatformType.WeChatSession, WeChatConnectionConf);
+        ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, WeChatConnectionConf);
+        ShareSDK.setPlatformConfig(PlatformType.WeChatFav, WeChatConnectionConf);
+
+		Hashtable TencentQZoneConf = new Hashtable ();
+		TencentQZoneConf.Add ("app_id", "YOUR_QQ_APP_ID");
+        ShareSDK.setPlatformConfig(PlatformType.QQ, TencentQZoneConf);
+
+		Hashtable RenrenConf = new Hashtable ();
+		RenrenConf.Add ("api_key", "YOUR_FACEBOOK_API_KEY");
+		RenrenConf.Add ("app_secret", "YOUR_FACEBOOK_APP_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Facebook, RenrenConf);
+
+		Hashtable TwitterConf = new Hashtable ();
+		TwitterConf.Add ("consumer_key", "YOUR_TWITTER_CONSUMER_KEY");
+		TwitterConf.Add ("consumer_secret", "YOUR_TWITTER_CONSUMER_SECRET");
+		TwitterConf.Add ("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.Twitter, TwitterConf);	
+
+		Hashtable GoogleConf = new Hashtable ();
+		GoogleConf.Add ("client_id", "YOUR_GOOGLE_CLIENT_ID");
+		GoogleConf.Add ("client_secret", "YOUR_GOOGLE_CLIENT_SECRET");
+		GoogleConf.Add ("redirect_uri", "http://localhost");
+        ShareSDK.setPlatformConfig(PlatformType.GooglePlus, GoogleConf);
+
+		Hashtable KaiXinConf = new Hashtable ();
+		KaiXinConf.Add ("app_id", "YOUR_RENREN_APP_ID");
+		KaiXinConf.Add ("app_key", "YOUR_RENREN_APP_KEY");
+		KaiXinConf.Add ("secret_key", "YOUR_RENREN_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.Renren, KaiXinConf);
+
+		Hashtable PengYouConf = new Hashtable ();
+        PengYouConf.Add("api_key", "YOUR_KAIXIN_API_KEY");
+		PengYouConf.Add ("secret_key", "YOUR_KAIXIN_SECRET_KEY");
+		PengYouConf.Add ("redirect_uri", "http://www.sharesdk.cn/");
+        ShareSDK.setPlatformConfig(PlatformType.Kaixin, PengYouConf);
+
+		ShareSDK.setPlatformConfig (PlatformType.Mail, null);
+		ShareSDK.setPlatformConfig (PlatformType.Print, null);
+		ShareSDK.setPlatformConfig (PlatformType.Copy, null);
+
+		Hashtable DoubanConf = new Hashtable ();
+		DoubanConf.Add ("consumer_key", "YOUR_SOHU_WEIBO_CONSUMER_KEY");
+		DoubanConf.Add ("consumer_secret", "YOUR_SOHU_WEIBO_CONSUMER_SECRET");		
+		DoubanConf.Add ("callback_uri", "http://www.sharesdk.cn");	
+        ShareSDK.setPlatformConfig(PlatformType.SohuWeibo, DoubanConf);
+
+		Hashtable ReadItLaterConf = new Hashtable ();
+		ReadItLaterConf.Add ("consumer_key", "YOUR_NETEASE_WEIBO_CONSUMER_KEY");
+		ReadItLaterConf.Add ("consumer_secret", "YOUR_NETEASE_WEIBO_CONSUMER_SECRET");
+		ReadItLaterConf.Add ("redirect_uri", "http://www.shareSDK.cn");
+        ShareSDK.setPlatformConfig(PlatformType.NetEaseWeibo, ReadItLaterConf);
+
+		Hashtable InstapaperConf = new Hashtable ();
+		InstapaperConf.Add ("api_key", "YOUR_DOUBAN_API_KEY");
+		InstapaperConf.Add ("secret", "YOUR_DOUBAN_SECRET");
+		InstapaperConf.Add ("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.DouBan, InstapaperConf);
+
+		Hashtable EvernoteConf = new Hashtable ();
+		EvernoteConf.Add ("consumer_key", "YOUR_EVERNOTE_CONSUMER_KEY");
+		EvernoteConf.Add ("consumer_secret", "YOUR_EVERNOTE_CONSUMER_SECRET");
+		EvernoteConf.Add ("host_type","0");
+        ShareSDK.setPlatformConfig(PlatformType.Evernote, EvernoteConf);
+
+		Hashtable MingDaoConf = new Hashtable ();
+		MingDaoConf.Add ("api_key", "YOUR_LINKEDIN_API_KEY");
+		MingDaoConf.Add ("secret_key", "YOUR_LINKEDIN_SECRET_KEY");
+		MingDaoConf.Add ("redirect_url", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.LinkedIn, MingDaoConf);
+
+		Hashtable LinkedInConf = new Hashtable ();
+		LinkedInConf.Add ("client_id", "YOUR_PINTEREST_CLIENT_ID");
+        ShareSDK.setPlatformConfig(PlatformType.Pinterest, LinkedInConf);
+
+		Hashtable PocketConf = new Hashtable ();
+		PocketConf.Add ("consumer_key", "YOUR_POCKET_CONSUMER_KEY");
+		PocketConf.Add ("redirect_uri", "pocketapp1234");
+        ShareSDK.setPlatformConfig(PlatformType.Pocket, PocketConf);
+
+		Hashtable YouDaoConf = new Hashtable ();
+		YouDaoConf.Add ("consumer_key", "YOUR_INSTAPAPER_CONSUMER_KEY");
+		YouDaoConf.Add ("consumer_secret", "YOUR_INSTAPAPER_CONSUMER_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Instapaper, YouDaoConf);
+
+		Hashtable NeteaseMicroBlogConf = new Hashtable ();
+		NeteaseMicroBlogConf.Add ("consumer_key", "YOUR_YOUDAO_NOTE_CONSUMER_KEY");
+		NeteaseMicroBlogConf.Add ("consumer_secret", "YOUR_YOUDAO_NOTE_CONSUMER_SECRET");
+		NeteaseMicroBlogConf.Add ("oauth_callback", "http://www.sharesdk.cn/");
+		NeteaseMicroBlogConf.Add ("host_type", "1");
+        ShareSDK.setPlatformConfig(PlatformType.YouDaoNote, NeteaseMicroBlogConf);
+
+		Hashtable ALiPaySocialConf = new Hashtable ();
+		ALiPaySocialConf.Add ("app_key", "YOUR_SOHUKAN_APP_KEY");
+		ALiPaySocialConf.Add ("app_secret", "YOUR_SOHUKAN_APP_SECRET");
+		ALiPaySocialConf.Add ("redirect_uri", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.SohuKan, ALiPaySocialConf);
+
+		Hashtable FacebookMessengerConf = new Hashtable ();
+		FacebookMessengerConf.Add ("api_key", "YOUR_FLICKR_API_KEY");
+		FacebookMessengerConf.Add ("api_secret", "YOUR_FLICKR_API_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Flickr, FacebookMessengerConf);
+
+		Hashtable FlickrConf = new Hashtable ();
+		FlickrConf.Add ("consumer_key", "YOUR_TUMBLR_CONSUMER_KEY");
+		FlickrConf.Add ("consumer_secret", "YOUR_TUMBLR_CONSUMER_SECRET");
+		FlickrConf.Add ("callback_url", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.Tumblr, FlickrConf);
+
+		Hashtable TumblrConf = new Hashtable ();
+		TumblrConf.Add ("app_key", "YOUR_DROPBOX_APP_KEY");
+		TumblrConf.Add ("app_secret", "YOUR_DROPBOX_APP_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Dropbox, TumblrConf);
+
+		Hashtable WhatsAppConf = new Hashtable ();
+		WhatsAppConf.Add ("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
+		WhatsAppConf.Add ("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
+		WhatsAppConf.Add ("redirect_uri", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.Instagram, WhatsAppConf);
+
+		Hashtable PinterestConf = new Hashtable ();
+		PinterestConf.Add ("application_id", "YOUR_VKONTAKTE_APPLICATION_ID");
+		PinterestConf.Add ("secret_key", "YOUR_VKONTAKTE_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.VKontakte, PinterestConf);
+    }
+
+	// Update is called once per frame
+	void Update () {
+    }
+
+    public void Share()
+    {
+        // Shares whatever screenshot ScreenshotManager saved most recently.
+        ShowShareMenu(ScreenshotManager.LastSavedImageName);
+    }
+
+    private void ShareResultHandler(ResponseState state, PlatformType type, Hashtable shareInfo, Hashtable error, bool end)
+    {
+        // Only a successful result counts. Any other state leaves both the count and the stored
+        // value unchanged.
+        if (state == ResponseState.Success)
+        {
+            ShareSuccessCount++;
+            // Written back on every success so the count carries into later sessions.
+            PlayerPrefs.SetInt(ShareSuccessCountKey, ShareSuccessCount);
+        }
+
+
+    }
+
+	void OnApplicationQuit ()
+	{
+		// Shuts down the SDK that Start opened.
+		ShareSDK.close();
+	}
+
+	public void Authorize ()
+	{
+		AuthResultEvent authEvent = new AuthResultEvent (AuthResultHandler);
+		ShareSDK.authorize (PlatformType.SinaWeibo, authEvent);
+	}
+
+	void AuthResultHandler (ResponseState state, PlatformType type, Hashtable error)
+	{
+	}
+
+    public static bool EnableShenmiren()
+    {
+        // The count never decreases, so once this turns true it stays true.
+        return ShareSuccessCount >= EnableShenmiRenShareCount;
+    }
+
+	public void ShowShareMenu (string imagePath)
+	{		
+    }
+
+	public void OneShare (PlatformType[] platformTypes, string text)
+	{
+		Hashtable content = new Hashtable ();
+
+		content ["title"] = "变形Style";
+        // The image is the path of the latest saved screenshot, as in Share.
+        content["image"] = ScreenshotManager.LastSavedImageName;
+		content ["content"] = text;
+		content ["url"] = "http://www.360.cn";
+		content ["siteUrl"] = "http://www.360.cn";
+
+		// Routing results through ShareResultHandler makes each successful one-key share count
+		// toward the unlock.
+		ShareResultEvent resultEvent = new ShareResultEvent (ShareResultHandler);
+
+        ShareSDK.oneKeyShareContent(platformTypes, content, resultEvent);
+	}
+}
