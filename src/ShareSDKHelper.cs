@@ -239,23 +239,31 @@ public class ShareSDKHelper : MonoBehaviour {
 
 	public void ShowShareMenu (string imagePath)
 	{		
+		// Built as OneShare builds it; results go through ShareResultHandler, so a success counts.
+		ShareSDK.showShareMenu (null, ShareContent (imagePath, ""), new ShareResultEvent (ShareResultHandler));
     }
 
 	public void OneShare (PlatformType[] platformTypes, string text)
 	{
-		Hashtable content = new Hashtable ();
-
-		content ["title"] = "变形Style";
         // The image is the path of the latest saved screenshot, as in Share.
-        content["image"] = ScreenshotManager.LastSavedImageName;
-		content ["content"] = text;
-		content ["url"] = "http://www.360.cn";
-		content ["siteUrl"] = "http://www.360.cn";
+		Hashtable content = ShareContent (ScreenshotManager.LastSavedImageName, text);
 
 		// Routing results through ShareResultHandler makes each successful one-key share count
 		// toward the unlock.
 		ShareResultEvent resultEvent = new ShareResultEvent (ShareResultHandler);
 
         ShareSDK.oneKeyShareContent(platformTypes, content, resultEvent);
+	}
+
+	Hashtable ShareContent (string image, string text)
+	{
+		Hashtable content = new Hashtable ();
+
+		content ["title"] = "变形Style";
+        content["image"] = image;
+		content ["content"] = text;
+		content ["url"] = "http://www.360.cn";
+		content ["siteUrl"] = "http://www.360.cn";
+		return content;
 	}
 }
