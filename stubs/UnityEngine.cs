@@ -520,8 +520,7 @@ namespace UnityEngine
         public static void Click(GameObject go)
         {
             if (!go.activeInHierarchy) return;
-            foreach (var b in go.GetComponents<MonoBehaviour>())
-                if (b.on) Send(b, "OnClick");
+            foreach (var b in go.GetComponents<MonoBehaviour>().Where(b => b.on).ToList()) Send(b, "OnClick");
         }
 
         /// <summary>Clicks the GUILayout button with this text in the next frame.</summary>

@@ -35,7 +35,7 @@ public class ScreenTests
         Assert.Contains("Warning: Not Find GameState:Nowhere", Host.Log);
         App.Click("CameraPanel/Next");
         GameStateMediator.Instance.Root.ChangeState("Main/Camera");
-        Assert.True(App.State("Main/Camera/Role/Role2").Active);
+        Assert.Equal("Role2", App.Get<UISprite>("SelectedRole").spriteName);
         GameStateMediator.Instance.Root.ChangeState("Main/Nowhere/Camera");
         Assert.True(App.Shown("CameraPanel"));
     }
