@@ -1,6 +1,5 @@
 // Stand-in for the QCAR (Vuforia) AR camera library (global namespace), which no registry serves:
 // a plain device stand-in with only the members that the scripts in src/ call.
-using System;
 using UnityEngine;
 
 public abstract class UserDefinedTargetBuildingAbstractBehaviour : MonoBehaviour { }
