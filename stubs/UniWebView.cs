@@ -30,9 +30,11 @@ public class UniWebView : MonoBehaviour
     {
         try
         {
-            using (var http = new HttpClient())
-                page = url.StartsWith("http") ? http.GetStringAsync(url).Result
-                    : File.ReadAllText(url.StartsWith("file://") ? url.Substring("file://".Length) : url);
+            if (url.StartsWith("http"))
+                using (var http = new HttpClient())
+                    page = http.GetStringAsync(url).Result;
+            else
+                page = File.ReadAllText(url.StartsWith("file://") ? url.Substring("file://".Length) : url);
         }
         catch (Exception e)
         {

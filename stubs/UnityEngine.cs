@@ -509,12 +509,15 @@ namespace UnityEngine
             var names = path.Split('/');
             var go = objects.FirstOrDefault(o => o.name == names[0]);
             foreach (var name in names.Skip(1))
-                go = go == null || go.transform.FindChild(name) == null ? null : go.transform.FindChild(name).gameObject;
+            {
+                var child = go == null ? null : go.transform.FindChild(name);
+                go = child == null ? null : child.gameObject;
+            }
             return go;
         }
 
         /// <summary>Holds the key down from the next frame on, for the given seconds after it.</summary>
-        public static void Hold(KeyCode key, float seconds) { held[key] = Time.time + Step() + seconds; }
+        public static void Hold(KeyCode key, float seconds) { held[key] = Time.time + TimeStep() + seconds; }
 
         /// <summary>NGUI's click: OnClick to each enabled script on the object, if it is shown.</summary>
         public static void Click(GameObject go)
@@ -526,13 +529,13 @@ namespace UnityEngine
         /// <summary>Clicks the GUILayout button with this text in the next frame.</summary>
         public static void ClickButton(string text) { clickedButton = text; }
 
-        static float Step() { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); }
+        static float TimeStep() { return 1f / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60); }
 
         public static void Frame()
         {
             if (Loading != null) Load(Loading);
             frame++;
-            Time.deltaTime = Step();
+            Time.deltaTime = TimeStep();
             Time.time += Time.deltaTime;
             Time.realtimeSinceStartup += Time.deltaTime;
             Drawn.Clear();
