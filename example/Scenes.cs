@@ -134,7 +134,6 @@ public static class Scenes
         slide.from = new Vector3(0, -800, 0);
         var tween = On<UITweenAction>(preview);
         tween.Tweener = slide;
-        tween.IsReverse = true;
         photo.Textures = new[] { Add<UITexture>("PreviewPhoto", previewPanel) };
         var oneShare = Add<UIOneShare>("OneShare", previewPanel);
         oneShare.platformTypes = new[] { PlatformType.SinaWeibo, PlatformType.WeChatTimeline };

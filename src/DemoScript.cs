@@ -20,6 +20,12 @@ public class DemoScript : MonoBehaviour
 		ScreenshotManager.ScreenshotFinishedSaving += ScreenshotSaved;
 		ScreenshotManager.ImageFinishedSaving += ImageAssetSaved;
 	}
+
+	void OnDestroy()
+	{
+		ScreenshotManager.ScreenshotFinishedSaving -= ScreenshotSaved;
+		ScreenshotManager.ImageFinishedSaving -= ImageAssetSaved;
+	}
 	
 	void OnGUI()
 	{

@@ -72,6 +72,6 @@ public class GameStateSerialUnique : GameStateUnique
 
     public bool CanRePlay()
     {
-        return currentStateIndex > 0 &&　currentStateIndex < sortedStates.Count ? true : false;
+        return currentStateIndex >= 0 &&　currentStateIndex < sortedStates.Count ? true : false;
     }
 }

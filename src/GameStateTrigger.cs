@@ -17,6 +17,12 @@ public class GameStateTrigger : MonoBehaviour {
         GameStateMediator.Instance.OnLeaveStateNotify += OnLeaveStateNotify;
     }
 
+    void OnDestroy()
+    {
+        GameStateMediator.Instance.OnEnterStateNotify -= OnEnterStateNotify;
+        GameStateMediator.Instance.OnLeaveStateNotify -= OnLeaveStateNotify;
+    }
+
     void OnEnterStateNotify(GameState state)
     {
         // Full paths omit the root name, for example "Menu/Help".

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class InputHelper
@@ -5,6 +6,7 @@ public static class InputHelper
     public const float NeedDelayTime = 0.15f;
     public static KeyCode LastKey { get; private set; }
     public static float LastTime { get; private set; }
+    static readonly Dictionary<KeyCode, float> LastTimes = new Dictionary<KeyCode, float>();
 
     /// <summary>
     /// The same key polled within 0.15 s of its last accepted poll reports false, so a held key
@@ -12,15 +14,17 @@ public static class InputHelper
     /// </summary>
     public static bool GetKey(KeyCode key)
     {
-        if (LastKey == key)
+        float lastTime;
+        if (LastTimes.TryGetValue(key, out lastTime))
         {
-            if (Time.time - LastTime < NeedDelayTime)
+            if (Time.time - lastTime < NeedDelayTime)
             {
                 return false;
             }
         }
         LastKey = key;
         LastTime = Time.time;
+        LastTimes[key] = Time.time;
         return Input.GetKey(key);
     }
 }

@@ -8,6 +8,7 @@ public class ScreenShotAction : GameStateAction
     public UITexture[] Textures;
     public string NextGameStateName;
     int LastSaveImageIndex = 0;
+    Texture2D lastTexture;
 
     void Start()
     {
@@ -42,6 +43,10 @@ public class ScreenShotAction : GameStateAction
         // Compressed after encoding, so the saved PNG keeps full quality while the on-screen copy
         // uses less memory.
         tex.Compress(false);
+        // The last photo's copy is shown no more.
+        if (lastTexture != null)
+            Destroy(lastTexture);
+        lastTexture = tex;
         foreach (var item in Textures)
         {
             item.mainTexture = tex;
@@ -58,6 +63,11 @@ public class ScreenShotAction : GameStateAction
         var path =  System.IO.Path.Combine( 
             Application.persistentDataPath, SavedImageDirName) ;
         return path;
+    }
+
+    void OnDestroy()
+    {
+        ScreenshotManager.ImageFinishedSaving -= ImageAssetSaved;
     }
 
     void ImageAssetSaved()

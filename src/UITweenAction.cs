@@ -17,9 +17,9 @@ public class UITweenAction : GameStateAction
     protected override void OnEnter()
     {
         Tweener.enabled = true;
-        // When IsReverse is false the tween plays backwards. When it is true the tween plays
+        // When IsReverse is true the tween plays backwards. When it is false the tween plays
         // forwards.
-        if (!IsReverse)
+        if (IsReverse)
             Tweener.PlayReverse();
         else
             Tweener.Play();

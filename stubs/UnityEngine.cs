@@ -16,10 +16,15 @@ namespace UnityEngine
     public class Object
     {
         string objectName = "";
+        internal bool destroyed;
         public virtual string name { get { return objectName; } set { objectName = value; } }
+
+        /// <summary>False once destroyed, as in Unity.</summary>
+        public static implicit operator bool(Object obj) { return obj is object && !obj.destroyed; }
 
         public static void Destroy(Object obj)
         {
+            obj.destroyed = true;
             var go = obj as GameObject;
             if (go != null)
             {
@@ -140,7 +145,7 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, on, started, destroyed;
+        internal bool awoken, on, started;
 
         public void StartCoroutine(string methodName)
         {

@@ -46,6 +46,10 @@ public class PhotoTests
         Assert.InRange(Host.Find("PreviewPanel").transform.localPosition.y, -800, -100);
         App.Play(1);
         Assert.Equal(0, Host.Find("PreviewPanel").transform.localPosition.y);
+        var first = App.Get<UITexture>("PreviewPanel/PreviewPhoto").mainTexture;
+        App.Click("PreviewPanel/Back");
+        TakePhoto();
+        Assert.False(first);
     }
 
     [Fact]

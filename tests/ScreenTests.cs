@@ -10,6 +10,7 @@ public class ScreenTests
         App.Launch("Main");
         App.Play(0.1f);
         Assert.True(App.Shown("HelpPage1"));
+        Assert.True(App.Get<GameStateSerialUnique>("Help").CanRePlay());
         App.Click("HelpPage1/Next");
         Assert.False(App.Shown("HelpPage1"));
         Assert.True(App.Shown("HelpPage2"));
@@ -57,6 +58,7 @@ public class ScreenTests
         App.Press(KeyCode.Escape);
         Assert.True(App.Shown("ExitPanel"));
         Host.Hold(KeyCode.Escape, 0.1f);
+        Assert.False(InputHelper.GetKey(KeyCode.None) || InputHelper.GetKey(KeyCode.Escape));
         App.Play(0.12f);
         Assert.False(Host.Quit);
         App.Play(2f);
