@@ -56,10 +56,10 @@ public class ShareSDKHelper : MonoBehaviour {
 		// handled the same way.
 		ShareSDK.setPlatformConfig (PlatformType.SMS, null);
 
-		Hashtable TencentQQConf = new Hashtable ();
-		TencentQQConf.Add ("app_id", "YOUR_QZONE_APP_ID");
-		TencentQQConf.Add ("app_key", "YOUR_QZONE_APP_KEY");
-        ShareSDK.setPlatformConfig(PlatformType.QZone, TencentQQConf);
+		Hashtable QZoneConf = new Hashtable ();
+		QZoneConf.Add ("app_id", "YOUR_QZONE_APP_ID");
+		QZoneConf.Add ("app_key", "YOUR_QZONE_APP_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.QZone, QZoneConf);
 
 		Hashtable WeChatConnectionConf = new Hashtable ();
 		WeChatConnectionConf.Add ("app_id", "YOUR_WECHAT_APP_ID");
@@ -69,14 +69,14 @@ public class ShareSDKHelper : MonoBehaviour {
         ShareSDK.setPlatformConfig(PlatformType.WeChatTimeline, WeChatConnectionConf);
         ShareSDK.setPlatformConfig(PlatformType.WeChatFav, WeChatConnectionConf);
 
-		Hashtable TencentQZoneConf = new Hashtable ();
-		TencentQZoneConf.Add ("app_id", "YOUR_QQ_APP_ID");
-        ShareSDK.setPlatformConfig(PlatformType.QQ, TencentQZoneConf);
+		Hashtable QQConf = new Hashtable ();
+		QQConf.Add ("app_id", "YOUR_QQ_APP_ID");
+        ShareSDK.setPlatformConfig(PlatformType.QQ, QQConf);
 
-		Hashtable RenrenConf = new Hashtable ();
-		RenrenConf.Add ("api_key", "YOUR_FACEBOOK_API_KEY");
-		RenrenConf.Add ("app_secret", "YOUR_FACEBOOK_APP_SECRET");
-        ShareSDK.setPlatformConfig(PlatformType.Facebook, RenrenConf);
+		Hashtable FacebookConf = new Hashtable ();
+		FacebookConf.Add ("api_key", "YOUR_FACEBOOK_API_KEY");
+		FacebookConf.Add ("app_secret", "YOUR_FACEBOOK_APP_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Facebook, FacebookConf);
 
 		Hashtable TwitterConf = new Hashtable ();
 		TwitterConf.Add ("consumer_key", "YOUR_TWITTER_CONSUMER_KEY");
@@ -90,39 +90,39 @@ public class ShareSDKHelper : MonoBehaviour {
 		GoogleConf.Add ("redirect_uri", "http://localhost");
         ShareSDK.setPlatformConfig(PlatformType.GooglePlus, GoogleConf);
 
-		Hashtable KaiXinConf = new Hashtable ();
-		KaiXinConf.Add ("app_id", "YOUR_RENREN_APP_ID");
-		KaiXinConf.Add ("app_key", "YOUR_RENREN_APP_KEY");
-		KaiXinConf.Add ("secret_key", "YOUR_RENREN_SECRET_KEY");
-        ShareSDK.setPlatformConfig(PlatformType.Renren, KaiXinConf);
+		Hashtable RenrenConf = new Hashtable ();
+		RenrenConf.Add ("app_id", "YOUR_RENREN_APP_ID");
+		RenrenConf.Add ("app_key", "YOUR_RENREN_APP_KEY");
+		RenrenConf.Add ("secret_key", "YOUR_RENREN_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.Renren, RenrenConf);
 
-		Hashtable PengYouConf = new Hashtable ();
-        PengYouConf.Add("api_key", "YOUR_KAIXIN_API_KEY");
-		PengYouConf.Add ("secret_key", "YOUR_KAIXIN_SECRET_KEY");
-		PengYouConf.Add ("redirect_uri", "http://www.sharesdk.cn/");
-        ShareSDK.setPlatformConfig(PlatformType.Kaixin, PengYouConf);
+		Hashtable KaixinConf = new Hashtable ();
+        KaixinConf.Add("api_key", "YOUR_KAIXIN_API_KEY");
+		KaixinConf.Add ("secret_key", "YOUR_KAIXIN_SECRET_KEY");
+		KaixinConf.Add ("redirect_uri", "http://www.sharesdk.cn/");
+        ShareSDK.setPlatformConfig(PlatformType.Kaixin, KaixinConf);
 
 		ShareSDK.setPlatformConfig (PlatformType.Mail, null);
 		ShareSDK.setPlatformConfig (PlatformType.Print, null);
 		ShareSDK.setPlatformConfig (PlatformType.Copy, null);
 
+		Hashtable SohuWeiboConf = new Hashtable ();
+		SohuWeiboConf.Add ("consumer_key", "YOUR_SOHU_WEIBO_CONSUMER_KEY");
+		SohuWeiboConf.Add ("consumer_secret", "YOUR_SOHU_WEIBO_CONSUMER_SECRET");		
+		SohuWeiboConf.Add ("callback_uri", "http://www.sharesdk.cn");	
+        ShareSDK.setPlatformConfig(PlatformType.SohuWeibo, SohuWeiboConf);
+
+		Hashtable NetEaseWeiboConf = new Hashtable ();
+		NetEaseWeiboConf.Add ("consumer_key", "YOUR_NETEASE_WEIBO_CONSUMER_KEY");
+		NetEaseWeiboConf.Add ("consumer_secret", "YOUR_NETEASE_WEIBO_CONSUMER_SECRET");
+		NetEaseWeiboConf.Add ("redirect_uri", "http://www.shareSDK.cn");
+        ShareSDK.setPlatformConfig(PlatformType.NetEaseWeibo, NetEaseWeiboConf);
+
 		Hashtable DoubanConf = new Hashtable ();
-		DoubanConf.Add ("consumer_key", "YOUR_SOHU_WEIBO_CONSUMER_KEY");
-		DoubanConf.Add ("consumer_secret", "YOUR_SOHU_WEIBO_CONSUMER_SECRET");		
-		DoubanConf.Add ("callback_uri", "http://www.sharesdk.cn");	
-        ShareSDK.setPlatformConfig(PlatformType.SohuWeibo, DoubanConf);
-
-		Hashtable ReadItLaterConf = new Hashtable ();
-		ReadItLaterConf.Add ("consumer_key", "YOUR_NETEASE_WEIBO_CONSUMER_KEY");
-		ReadItLaterConf.Add ("consumer_secret", "YOUR_NETEASE_WEIBO_CONSUMER_SECRET");
-		ReadItLaterConf.Add ("redirect_uri", "http://www.shareSDK.cn");
-        ShareSDK.setPlatformConfig(PlatformType.NetEaseWeibo, ReadItLaterConf);
-
-		Hashtable InstapaperConf = new Hashtable ();
-		InstapaperConf.Add ("api_key", "YOUR_DOUBAN_API_KEY");
-		InstapaperConf.Add ("secret", "YOUR_DOUBAN_SECRET");
-		InstapaperConf.Add ("redirect_uri", "http://www.sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.DouBan, InstapaperConf);
+		DoubanConf.Add ("api_key", "YOUR_DOUBAN_API_KEY");
+		DoubanConf.Add ("secret", "YOUR_DOUBAN_SECRET");
+		DoubanConf.Add ("redirect_uri", "http://www.sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.DouBan, DoubanConf);
 
 		Hashtable EvernoteConf = new Hashtable ();
 		EvernoteConf.Add ("consumer_key", "YOUR_EVERNOTE_CONSUMER_KEY");
@@ -130,65 +130,65 @@ public class ShareSDKHelper : MonoBehaviour {
 		EvernoteConf.Add ("host_type","0");
         ShareSDK.setPlatformConfig(PlatformType.Evernote, EvernoteConf);
 
-		Hashtable MingDaoConf = new Hashtable ();
-		MingDaoConf.Add ("api_key", "YOUR_LINKEDIN_API_KEY");
-		MingDaoConf.Add ("secret_key", "YOUR_LINKEDIN_SECRET_KEY");
-		MingDaoConf.Add ("redirect_url", "http://sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.LinkedIn, MingDaoConf);
-
 		Hashtable LinkedInConf = new Hashtable ();
-		LinkedInConf.Add ("client_id", "YOUR_PINTEREST_CLIENT_ID");
-        ShareSDK.setPlatformConfig(PlatformType.Pinterest, LinkedInConf);
+		LinkedInConf.Add ("api_key", "YOUR_LINKEDIN_API_KEY");
+		LinkedInConf.Add ("secret_key", "YOUR_LINKEDIN_SECRET_KEY");
+		LinkedInConf.Add ("redirect_url", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.LinkedIn, LinkedInConf);
+
+		Hashtable PinterestConf = new Hashtable ();
+		PinterestConf.Add ("client_id", "YOUR_PINTEREST_CLIENT_ID");
+        ShareSDK.setPlatformConfig(PlatformType.Pinterest, PinterestConf);
 
 		Hashtable PocketConf = new Hashtable ();
 		PocketConf.Add ("consumer_key", "YOUR_POCKET_CONSUMER_KEY");
 		PocketConf.Add ("redirect_uri", "pocketapp1234");
         ShareSDK.setPlatformConfig(PlatformType.Pocket, PocketConf);
 
-		Hashtable YouDaoConf = new Hashtable ();
-		YouDaoConf.Add ("consumer_key", "YOUR_INSTAPAPER_CONSUMER_KEY");
-		YouDaoConf.Add ("consumer_secret", "YOUR_INSTAPAPER_CONSUMER_SECRET");
-        ShareSDK.setPlatformConfig(PlatformType.Instapaper, YouDaoConf);
+		Hashtable InstapaperConf = new Hashtable ();
+		InstapaperConf.Add ("consumer_key", "YOUR_INSTAPAPER_CONSUMER_KEY");
+		InstapaperConf.Add ("consumer_secret", "YOUR_INSTAPAPER_CONSUMER_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Instapaper, InstapaperConf);
 
-		Hashtable NeteaseMicroBlogConf = new Hashtable ();
-		NeteaseMicroBlogConf.Add ("consumer_key", "YOUR_YOUDAO_NOTE_CONSUMER_KEY");
-		NeteaseMicroBlogConf.Add ("consumer_secret", "YOUR_YOUDAO_NOTE_CONSUMER_SECRET");
-		NeteaseMicroBlogConf.Add ("oauth_callback", "http://www.sharesdk.cn/");
-		NeteaseMicroBlogConf.Add ("host_type", "1");
-        ShareSDK.setPlatformConfig(PlatformType.YouDaoNote, NeteaseMicroBlogConf);
+		Hashtable YouDaoNoteConf = new Hashtable ();
+		YouDaoNoteConf.Add ("consumer_key", "YOUR_YOUDAO_NOTE_CONSUMER_KEY");
+		YouDaoNoteConf.Add ("consumer_secret", "YOUR_YOUDAO_NOTE_CONSUMER_SECRET");
+		YouDaoNoteConf.Add ("oauth_callback", "http://www.sharesdk.cn/");
+		YouDaoNoteConf.Add ("host_type", "1");
+        ShareSDK.setPlatformConfig(PlatformType.YouDaoNote, YouDaoNoteConf);
 
-		Hashtable ALiPaySocialConf = new Hashtable ();
-		ALiPaySocialConf.Add ("app_key", "YOUR_SOHUKAN_APP_KEY");
-		ALiPaySocialConf.Add ("app_secret", "YOUR_SOHUKAN_APP_SECRET");
-		ALiPaySocialConf.Add ("redirect_uri", "http://sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.SohuKan, ALiPaySocialConf);
-
-		Hashtable FacebookMessengerConf = new Hashtable ();
-		FacebookMessengerConf.Add ("api_key", "YOUR_FLICKR_API_KEY");
-		FacebookMessengerConf.Add ("api_secret", "YOUR_FLICKR_API_SECRET");
-        ShareSDK.setPlatformConfig(PlatformType.Flickr, FacebookMessengerConf);
+		Hashtable SohuKanConf = new Hashtable ();
+		SohuKanConf.Add ("app_key", "YOUR_SOHUKAN_APP_KEY");
+		SohuKanConf.Add ("app_secret", "YOUR_SOHUKAN_APP_SECRET");
+		SohuKanConf.Add ("redirect_uri", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.SohuKan, SohuKanConf);
 
 		Hashtable FlickrConf = new Hashtable ();
-		FlickrConf.Add ("consumer_key", "YOUR_TUMBLR_CONSUMER_KEY");
-		FlickrConf.Add ("consumer_secret", "YOUR_TUMBLR_CONSUMER_SECRET");
-		FlickrConf.Add ("callback_url", "http://sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.Tumblr, FlickrConf);
+		FlickrConf.Add ("api_key", "YOUR_FLICKR_API_KEY");
+		FlickrConf.Add ("api_secret", "YOUR_FLICKR_API_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Flickr, FlickrConf);
 
 		Hashtable TumblrConf = new Hashtable ();
-		TumblrConf.Add ("app_key", "YOUR_DROPBOX_APP_KEY");
-		TumblrConf.Add ("app_secret", "YOUR_DROPBOX_APP_SECRET");
-        ShareSDK.setPlatformConfig(PlatformType.Dropbox, TumblrConf);
+		TumblrConf.Add ("consumer_key", "YOUR_TUMBLR_CONSUMER_KEY");
+		TumblrConf.Add ("consumer_secret", "YOUR_TUMBLR_CONSUMER_SECRET");
+		TumblrConf.Add ("callback_url", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.Tumblr, TumblrConf);
 
-		Hashtable WhatsAppConf = new Hashtable ();
-		WhatsAppConf.Add ("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
-		WhatsAppConf.Add ("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
-		WhatsAppConf.Add ("redirect_uri", "http://sharesdk.cn");
-        ShareSDK.setPlatformConfig(PlatformType.Instagram, WhatsAppConf);
+		Hashtable DropboxConf = new Hashtable ();
+		DropboxConf.Add ("app_key", "YOUR_DROPBOX_APP_KEY");
+		DropboxConf.Add ("app_secret", "YOUR_DROPBOX_APP_SECRET");
+        ShareSDK.setPlatformConfig(PlatformType.Dropbox, DropboxConf);
 
-		Hashtable PinterestConf = new Hashtable ();
-		PinterestConf.Add ("application_id", "YOUR_VKONTAKTE_APPLICATION_ID");
-		PinterestConf.Add ("secret_key", "YOUR_VKONTAKTE_SECRET_KEY");
-        ShareSDK.setPlatformConfig(PlatformType.VKontakte, PinterestConf);
+		Hashtable InstagramConf = new Hashtable ();
+		InstagramConf.Add ("client_id", "YOUR_INSTAGRAM_CLIENT_ID");
+		InstagramConf.Add ("client_secret", "YOUR_INSTAGRAM_CLIENT_SECRET");
+		InstagramConf.Add ("redirect_uri", "http://sharesdk.cn");
+        ShareSDK.setPlatformConfig(PlatformType.Instagram, InstagramConf);
+
+		Hashtable VKontakteConf = new Hashtable ();
+		VKontakteConf.Add ("application_id", "YOUR_VKONTAKTE_APPLICATION_ID");
+		VKontakteConf.Add ("secret_key", "YOUR_VKONTAKTE_SECRET_KEY");
+        ShareSDK.setPlatformConfig(PlatformType.VKontakte, VKontakteConf);
     }
 
 	// Update is called once per frame
