@@ -72,22 +72,22 @@ public class GameState : MonoBehaviour {
         }
 
         // Subclasses can refuse the switch here or leave the previous child first.
-        if (AfterEnterChildState(stateName))
+        if (BeforeEnterChildState(stateName))
         {
             GameState toState = sortedStates[stateName];
             toState.Enter();
             LastEnterState = toState;
             // Marks this parent active after the child has entered.
-            BeforeEnterChildState();
+            AfterEnterChildState();
         }
     }
 
-    protected virtual bool AfterEnterChildState(string stateName)
+    protected virtual bool BeforeEnterChildState(string stateName)
     {
         return true;
     }
 
-    protected virtual void BeforeEnterChildState()
+    protected virtual void AfterEnterChildState()
     {
         Active = true;
     }

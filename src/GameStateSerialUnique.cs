@@ -55,7 +55,7 @@ public class GameStateSerialUnique : GameStateUnique
             return;
         GameState state = sortedStates.ElementAt(currentStateIndex).Value;
         // Re-enters the current child directly, bypassing the same-name check in
-        // AfterEnterChildState.
+        // BeforeEnterChildState.
         state.Enter();
         LastEnterState = state;
     }

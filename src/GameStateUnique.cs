@@ -6,7 +6,7 @@ public class GameStateUnique : GameState
     /// Only one child is active at a time. Re-entering the current child is refused, otherwise the
     /// previous child leaves first.
     /// </summary>
-    protected override bool AfterEnterChildState(string stateName)
+    protected override bool BeforeEnterChildState(string stateName)
     {
         if (LastEnterState != null)
         {
