@@ -4,18 +4,18 @@ public class FreshHelpAction : GameStateAction
 {
     public string NextGameStateName;
 
-    private bool isFrist = true;
+    private bool isFirst = true;
     void Start()
     {
         // Read only in Start, so the flag written on the first entry takes effect on the next
         // launch.
         if (PlayerPrefs.HasKey("CompleteFreshHelp"))
-            isFrist = false;
+            isFirst = false;
     }
 
     protected override void OnEnter()
     {
-        if (!isFrist)
+        if (!isFirst)
         {
             GameStateMediator.Instance.Root.ChangeState(NextGameStateName);
         }

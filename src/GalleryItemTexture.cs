@@ -5,7 +5,7 @@ using UnityEngine;
 public class GalleryItemTexture : MonoBehaviour 
 {
     public System.Action<GalleryItemTexture> OnLoadComplete;
-    private GalleryItem itemManager;
+    private GalleryItem galleryItem;
     private float randLoadTime;
 
     public bool LoadCompleted { get; private set; }
@@ -16,8 +16,8 @@ public class GalleryItemTexture : MonoBehaviour
         NowUITexture = GetComponent<UITexture>();
         // Must sit under a GalleryItem. It registers itself there so the item can hand this
         // texture on when clicked.
-        itemManager = transform.parent.GetComponent<GalleryItem>();
-        itemManager.ItemTexture = this;
+        galleryItem = transform.parent.GetComponent<GalleryItem>();
+        galleryItem.ItemTexture = this;
         // A random delay of 0.1 to 2 s spreads the loads of many thumbnails across frames.
         randLoadTime = Random.Range(0.1f, 2f);
         StartCoroutine("LoadImage");
@@ -31,7 +31,7 @@ public class GalleryItemTexture : MonoBehaviour
     System.Collections.IEnumerator LoadImage()
     {
         yield return new WaitForSeconds(randLoadTime);
-        using (WWW www = new WWW(itemManager.FilePath))
+        using (WWW www = new WWW(galleryItem.FilePath))
         {
             yield return www;
             if (www.isDone)
