@@ -45,8 +45,7 @@ public class AlbumManager : MonoBehaviour
             // The extension match is case-sensitive, so ".PNG" files are not listed.
             if (file.Extension == ".png")
             {
-                string Uri = "file://" + file.FullName;
-                CreateGalleryItem(Uri, index);
+                CreateGalleryItem("file://" + file.FullName, index);
                 index++;
             }
         }
@@ -63,11 +62,11 @@ public class AlbumManager : MonoBehaviour
 
     public void CreateGalleryItem(string uri ,int index)
     {
-        var now = (Instantiate(ItemPrefab) as GameObject);
-        now.transform.parent = ItemParent.transform;
-        now.transform.localScale = GalleryItemLocalScale;
+        var item = Instantiate(ItemPrefab) as GameObject;
+        item.transform.parent = ItemParent.transform;
+        item.transform.localScale = GalleryItemLocalScale;
 
-        var galleryItem = now.GetComponent<GalleryItem>();
+        var galleryItem = item.GetComponent<GalleryItem>();
         galleryItem.FilePath = uri;
         // The object name is the file name, which GridCustomSort compares.
         galleryItem.name = System.IO.Path.GetFileName(uri);

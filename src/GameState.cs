@@ -96,10 +96,7 @@ public class GameState : MonoBehaviour {
     {
         // Re-entering a registered state adds no second entry, but it still re-runs notifications
         // and actions.
-        if (EnterStates.ContainsKey(GetFullStateName()))
-        {
-        }
-        else
+        if (!EnterStates.ContainsKey(GetFullStateName()))
         {
             EnterStates.Add(GetFullStateName(), this);
         }

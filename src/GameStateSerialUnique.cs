@@ -62,16 +62,16 @@ public class GameStateSerialUnique : GameStateUnique
 
     public bool CanNext()
     {
-        return currentStateIndex < sortedStates.Count ? true : false;
+        return currentStateIndex < sortedStates.Count;
     }
 
     public bool CanPrevious()
     {
-        return currentStateIndex > 0 ? true : false;
+        return currentStateIndex > 0;
     }
 
     public bool CanRePlay()
     {
-        return currentStateIndex >= 0 &&　currentStateIndex < sortedStates.Count ? true : false;
+        return currentStateIndex >= 0 && currentStateIndex < sortedStates.Count;
     }
 }

@@ -20,7 +20,7 @@ public class MyDebug : MonoBehaviour
 	{
 		Debug = debug;
 
-		if ((debug) == false)
+		if (!debug)
 		{
 			gameObject.SetActive(false);
 		}

@@ -60,9 +60,7 @@ public class ScreenShotAction : GameStateAction
     /// </summary>
     public static string GetImagePath()
     {
-        var path =  System.IO.Path.Combine( 
-            Application.persistentDataPath, SavedImageDirName) ;
-        return path;
+        return System.IO.Path.Combine(Application.persistentDataPath, SavedImageDirName);
     }
 
     void OnDestroy()
